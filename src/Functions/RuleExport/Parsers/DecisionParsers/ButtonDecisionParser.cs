@@ -1,0 +1,61 @@
+using EA;
+using System;
+using System.Collections.Generic;
+using System.Text.RegularExpressions;
+using BrilaRa.Functions.RuleExport.Exceptions;
+
+namespace BrilaRa.Functions.RuleExport.Parsers.DecisionParsers
+{
+    internal class ButtonDecisionParser : DecisionParser
+    {
+        public ButtonDecisionParser(Element element) : base(element)
+        {
+            // Guards are case-sensitive and become the Java method name, e.g. "pressed" gives
+            // ButtonDecision.pressed(...).
+            validGuards = new HashSet<string>();
+            validGuards.Add("pressed");
+            validGuards.Add("notPressed");
+        }
+
+        public override string parse(Connector connector)
+        {
+            string snippet = "if(ButtonDecision.";
+
+            // Get Condition
+            string guard = connector.TransitionGuard;
+            if (!validGuards.Contains(guard))
+            {
+                throw new NodeParserException("Invalid guard '" + guard + "' used on ButtonDecision named '" +
+                                              element.Name + "'.");
+            }
+
+            // Get Decision Name
+            string decisionName = element.Name;
+
+
+            // Get Consume Tag
+            string consume = "false";
+            string temp = ParseHelper.getConnectorTagValue(connector.TaggedValues, "consume");
+            if (!string.IsNullOrEmpty(temp))
+            {
+                // The pattern is unanchored, so any value containing "true" or "false", e.g.
+                // "untrue", passes and is written into the Java code as-is.
+                Regex regex = new Regex(@"(true|false)");
+                if (!regex.IsMatch(temp))
+                {
+                    throw new NodeParserException("Error Parsing CONSUME-Tag value '" + temp + "' used on ButtonDecision named '" +
+                                              element.Name + "'.");
+                }
+
+                consume = temp;
+            }
+
+            // For guard "pressed", name "Door" and no tag this yields:
+            // if(ButtonDecision.pressed("Door", false)) {
+            snippet += guard + "(\"" + decisionName + "\", " + consume + ")) {";
+
+            // The opening brace is left open; closing it is up to the caller.
+            return snippet + Environment.NewLine;
+        }
+    }
+}
