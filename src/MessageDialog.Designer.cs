@@ -1,4 +1,4 @@
-namespace BrilaRa
+namespace BrilaRa.BaseGUI
 {
     partial class MessageDialog
     {

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 
-namespace BrilaRa
+namespace BrilaRa.BaseGUI
 {
     public partial class MessageDialog : Form
     {

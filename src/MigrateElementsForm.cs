@@ -5,6 +5,7 @@ using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using EA;
+using BrilaRa.BaseGUI;
 
 namespace BrilaRa
 {

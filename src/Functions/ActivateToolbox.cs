@@ -1,7 +1,6 @@
 using BrilaRa.Model;
 using Toolbox.Core.Interfaces;
 using Toolbox.Core.Logic;
-using EAAddinFramework.Utils;
 using EA;
 using Toolbox.Core.Helpers;
 

@@ -2,7 +2,6 @@ using BrilaRa.Model;
 using Toolbox.Core.Helpers;
 using Toolbox.Core.Interfaces;
 using Toolbox.Core.Logic;
-using EAAddinFramework.Utils;
 using EA;
 
 namespace BrilaRa.Functions

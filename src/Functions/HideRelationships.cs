@@ -4,7 +4,6 @@ using System.Linq;
 using BrilaRa.Model;
 using Toolbox.Core.Interfaces;
 using Toolbox.Core.Logic;
-using EAAddinFramework.Utils;
 using EA;
 using Toolbox.Core.Helpers;
 

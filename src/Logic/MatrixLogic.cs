@@ -33,7 +33,7 @@ namespace BrilaRa.Logic
         /// <summary>
         /// Reverse lookup. A name not in the map gives Unknown, not None.
         /// </summary>
-        private static TELTETIXMatrixTypes GetMatrixTypeFromTRXEntry(string trxEntry)
+        public static TELTETIXMatrixTypes GetMatrixTypeFromTRXEntry(string trxEntry)
         {
             foreach (var kvp in MatrixToTRXEntry.Where(kvp => kvp.Value == trxEntry))
             {

@@ -7,7 +7,6 @@ using System.Text.RegularExpressions;
 using Toolbox.Core;
 using Toolbox.Core.Logic;
 using EA;
-using File = Toolbox.Core.Helpers.File;
 using System.Xml.Linq;
 using Toolbox.Core.Helpers;
 using System.Collections;
@@ -359,7 +358,7 @@ namespace BrilaRa.Logic
                 true, GetDiagramTypeFromMatrixType(matrixType));
 
             // create data from transform list
-            MatrixLogic.CreateMatrixInDiagram(repository, matrixDiagram, matrixType);
+            MatrixLogic.CreateMatrixInDiagram(repository, matrixDiagram, MatrixLogic.GetMatrixTypeFromTRXEntry(matrixType));
         }
 
         private static string ProcessTransformItems(EA.Repository repository, IEnumerable<ITransformItem> transformItems, Package rootPackage, ITransformItem rootItem, bool chainChildUseCases, Scenario chainScenario = null)

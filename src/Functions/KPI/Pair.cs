@@ -1,6 +1,4 @@
 using EA;
-using BrilaRa.Functions.KPI.MQTT;
-using Newtonsoft.Json;
 
 namespace BrilaRa.Functions.KPI
 {

@@ -1,0 +1,75 @@
+// Part of the host stand-in: fills a new repository with a small TELTETIX model, as a user would
+// draw it in EA: an information layer diagram with two tagged use cases, an actor and relations
+// of two layers.
+using System.Linq;
+using EA;
+
+namespace EAHost
+{
+    public static class Sample
+    {
+        public static void Fill(Repository repository)
+        {
+            Package model = repository.Models.AddNew("Model", "");
+            model.Update();
+            Package package = model.Packages.AddNew("Business", "");
+            package.Update();
+            Diagram diagram = package.Diagrams.AddNew("Layer", "TELTETIX Toolbox::TELTETIX Information Layer");
+            diagram.Update();
+
+            Element order = AddElement(package, diagram, "Order Goods", "UseCase", "TELTETIX::Business Use Case", "0.5");
+            Element pay = AddElement(package, diagram, "Pay Invoice", "UseCase", "TELTETIX::High Level Use Case", null);
+            Element customer = AddElement(package, diagram, "Customer", "Actor", "TELTETIX::Business Actor", "0.6");
+
+            Connect(order, pay, "Information Flow");
+            Connect(order, customer, "Component Link");
+        }
+
+        private static Element AddElement(Package package, Diagram diagram, string name, string type, string stereotype, string version)
+        {
+            Element element = package.Elements.AddNew(name, type);
+            element.Stereotype = stereotype;
+            element.Update();
+            TaggedValue tag = element.TaggedValues.AddNew(version == null ? "TELTETIX::TELTETIX Element::Owner" : "TELTETIX::TELTETIX Element::Toolbox Version", version ?? "Sales");
+            tag.Update();
+            DiagramObject diagramObject = diagram.DiagramObjects.AddNew("", "");
+            diagramObject.ElementID = element.ElementID;
+            diagramObject.Update();
+            return element;
+        }
+
+        private static void Connect(Element client, Element supplier, string stereotype)
+        {
+            Connector connector = client.Connectors.AddNew("", "Dependency");
+            connector.SupplierID = supplier.ElementID;
+            connector.Stereotype = stereotype;
+            connector.Update();
+        }
+
+        public static Package FindPackage(Collection packages, string name)
+        {
+            foreach (Package package in packages)
+            {
+                Package found = package.Name == name ? package : FindPackage(package.Packages, name);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+
+        public static Diagram FindDiagram(Collection packages, string name)
+        {
+            foreach (Package package in packages)
+            {
+                Diagram found = package.Diagrams.Cast<Diagram>().FirstOrDefault(d => d.Name == name) ?? FindDiagram(package.Packages, name);
+                if (found != null)
+                {
+                    return found;
+                }
+            }
+            return null;
+        }
+    }
+}
