@@ -89,13 +89,13 @@ namespace BrilaRa.Functions.Transformation
         }
 
         /// <summary>
-        /// Drops the 6-character "TELTETIX::" prefix for display, e.g. "TELTETIX::X" becomes "X".
+        /// Drops the 10-character "TELTETIX::" prefix for display, e.g. "TELTETIX::X" becomes "X".
         /// Stereotypes without it are returned unchanged.
         /// </summary>
         private string CutName(ElementTypes type)
         {
             if (ModelElementLogic.GetStereotypeFromElementType(type).Contains("TELTETIX::"))
-                return ModelElementLogic.GetStereotypeFromElementType(type).Substring(6);
+                return ModelElementLogic.GetStereotypeFromElementType(type).Substring(10);
 
             return ModelElementLogic.GetStereotypeFromElementType(type);
         }
