@@ -25,6 +25,7 @@ namespace BrilaRa
         private const string MenuHideNamespaces = "Hide &Namespaces";
         private const string MenuHideRelationships = "Hide &Relationships";
         private const string MenuActivateToolbox = "&Activate Toolbox";
+        private const string MenuStepThrough = "&Step Through";
         private const string ToolboxName = "TELTETIX Toolbox";
 
         public Addin()
@@ -79,7 +80,7 @@ namespace BrilaRa
             {
                 return "";
             }
-            var items = new List<string> { MenuMigrateElements, MenuActivateToolbox };
+            var items = new List<string> { MenuStepThrough, MenuMigrateElements, MenuActivateToolbox };
             if (location == "Diagram")
             {
                 items.Add(MenuHideNamespaces);
@@ -88,10 +89,30 @@ namespace BrilaRa
             return items.ToArray();
         }
 
+        /// <summary>
+        /// Writes a KPI validation entry and its sub-entries to the host's output window.
+        /// </summary>
+        public void ReportKPIValidationItem(IReportItem item)
+        {
+            App.Repository.WriteOutput("System", item.Description, item.Element?.ElementID ?? 0);
+            foreach (IReportItem child in item.ChildItems)
+            {
+                App.Repository.WriteOutput("System", "    " + child.Description, item.Element?.ElementID ?? 0);
+            }
+        }
+
         public void EA_MenuClick(Repository repository, string location, string menuName, string itemName)
         {
             switch (itemName)
             {
+                case MenuStepThrough:
+                    // EA creates the window's control (WPF in a Windows Forms host) by its ProgId.
+                    dynamic stepThrough = repository.AddWindow("Step Through", "BrilaRa.BaseGUI.StepThroughDockable");
+                    stepThrough.Repository = repository;
+                    stepThrough.AddIn = this;
+                    // The window opens on an open repository, which its view model learns here.
+                    ActiveRepositoryChanged?.Invoke(this, new ActiveRepositoryChangedEventArgs(repository, true));
+                    break;
                 case MenuMigrateElements:
                     var elements = new List<ModelElement> { new ModelElement(null) };
                     elements.AddRange(ModelElementLogic.ExtractElements(repository));
