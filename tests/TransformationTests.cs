@@ -18,20 +18,7 @@ namespace BrilaRa.Tests
     {
         private static Element Add(TestRepository test, string name, string type, string stereotype)
         {
-            Element element = EAHost.Sample.FindPackage(test.Repository.Models, "Business").Elements.AddNew(name, type);
-            element.Stereotype = stereotype;
-            element.Update();
-            TaggedValue tag = element.TaggedValues.AddNew("TELTETIX::TELTETIX Element::Owner", "Sales");
-            tag.Update();
-            return element;
-        }
-
-        private static void Connect(Element client, Element supplier, string stereotype)
-        {
-            Connector connector = client.Connectors.AddNew("", "Dependency");
-            connector.SupplierID = supplier.ElementID;
-            connector.Stereotype = stereotype;
-            connector.Update();
+            return EAHost.Sample.AddElement(EAHost.Sample.FindPackage(test.Repository.Models, "Business"), EAHost.Sample.FindDiagram(test.Repository.Models, "Layer"), name, type, stereotype, null);
         }
 
         [Fact]
@@ -40,8 +27,8 @@ namespace BrilaRa.Tests
             using (var test = new TestRepository())
             {
                 Element pay = test.Element("Pay Invoice");
-                Connect(pay, Add(test, "Check Invoice", "UseCase", "TELTETIX::Primary Use Case"), "invokes");
-                Connect(pay, Add(test, "Accountant", "Actor", "TELTETIX::Logical Actor"), "");
+                EAHost.Sample.Connect(pay, Add(test, "Check Invoice", "UseCase", "TELTETIX::Primary Use Case"), "invokes");
+                EAHost.Sample.Connect(pay, Add(test, "Accountant", "Actor", "TELTETIX::Logical Actor"), "");
 
                 TestRepository.Answering(form =>
                 {

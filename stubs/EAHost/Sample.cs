@@ -25,7 +25,7 @@ namespace EAHost
             Connect(order, customer, "Component Link");
         }
 
-        private static Element AddElement(Package package, Diagram diagram, string name, string type, string stereotype, string version)
+        public static Element AddElement(Package package, Diagram diagram, string name, string type, string stereotype, string version)
         {
             Element element = package.Elements.AddNew(name, type);
             element.Stereotype = stereotype;
@@ -38,7 +38,7 @@ namespace EAHost
             return element;
         }
 
-        private static void Connect(Element client, Element supplier, string stereotype)
+        public static void Connect(Element client, Element supplier, string stereotype)
         {
             Connector connector = client.Connectors.AddNew("", "Dependency");
             connector.SupplierID = supplier.ElementID;
