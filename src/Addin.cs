@@ -26,6 +26,7 @@ namespace BrilaRa
         private const string MenuHideRelationships = "Hide &Relationships";
         private const string MenuActivateToolbox = "&Activate Toolbox";
         private const string MenuStepThrough = "&Step Through";
+        private const string MenuGenerateFredosarCode = "Generate Code for &FREDOSAR";
         private const string ToolboxName = "TELTETIX Toolbox";
 
         public Addin()
@@ -80,7 +81,7 @@ namespace BrilaRa
             {
                 return "";
             }
-            var items = new List<string> { MenuStepThrough, MenuMigrateElements, MenuActivateToolbox };
+            var items = new List<string> { MenuStepThrough, MenuMigrateElements, MenuActivateToolbox, MenuGenerateFredosarCode };
             if (location == "Diagram")
             {
                 items.Add(MenuHideNamespaces);
@@ -126,6 +127,15 @@ namespace BrilaRa
                     break;
                 case MenuActivateToolbox:
                     new ActivateToolbox(this, ToolboxName).Execute();
+                    break;
+                case MenuGenerateFredosarCode:
+                    var fredosarForm = new Functions.FredosarCodeGen.FredosarCodeForm { Toolbox = this };
+                    fredosarForm.initFredosarCodeGen();
+                    // Without an activity the form has told so and closed itself.
+                    if (!fredosarForm.IsDisposed)
+                    {
+                        fredosarForm.ShowDialog();
+                    }
                     break;
             }
         }

@@ -35,12 +35,8 @@ namespace BrilaRa.Tests
                     if (form is ModelTransFrom)
                     {
                         ((ComboBox)form.Controls.Find("cbElements", true).Single()).SelectedIndex = 0;
-                        // Clicked after this tick, so the timer can answer the search dialog.
-                        form.BeginInvoke((System.Action)(() =>
-                        {
-                            TestRepository.Click(form, "btnAdd");
-                            TestRepository.Click(form, "btnTransform");
-                        }));
+                        TestRepository.Click(form, "btnAdd");
+                        TestRepository.Click(form, "btnTransform");
                     }
                     else if (form is SearchModalForm)
                     {

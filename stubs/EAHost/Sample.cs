@@ -1,6 +1,7 @@
 // Part of the host stand-in: fills a new repository with a small TELTETIX model, as a user would
 // draw it in EA: an information layer diagram with two tagged use cases, an actor and relations
-// of two layers.
+// of two layers, and a FREDOSAR rule: the activity "Night" with an initial node, the time decision
+// "7:05" whose "before" branch sends a push and whose "after" branch ends, and a final node.
 using System.Linq;
 using EA;
 
@@ -23,6 +24,45 @@ namespace EAHost
 
             Connect(order, pay, "Information Flow");
             Connect(order, customer, "Component Link");
+
+            Package rules = model.Packages.AddNew("Rules", "");
+            rules.Update();
+            Element activity = rules.Elements.AddNew("Night", "Activity");
+            activity.Update();
+            Diagram night = activity.Diagrams.AddNew("Night", "Activity");
+            night.Update();
+            Element start = AddNode(activity, night, "Start", "StateNode", 100, "");
+            Element time = AddNode(activity, night, "7:05", "Decision", 0, "time");
+            Element push = AddNode(activity, night, "Notify", "Action", 0, "MobilePushAction");
+            Element end = AddNode(activity, night, "End", "StateNode", 101, "");
+            foreach (var tag in new[] { new[] { "TITLE", "Late" }, new[] { "BODY", "Lights off" }, new[] { "TYPE", "2" } })
+            {
+                ((TaggedValue)push.TaggedValues.AddNew(tag[0], tag[1])).Update();
+            }
+            AddFlow(start, time, "");
+            AddFlow(time, push, "before");
+            AddFlow(time, end, "after");
+            AddFlow(push, end, "");
+        }
+
+        private static Element AddNode(Element activity, Diagram diagram, string name, string type, int subtype, string stereotype)
+        {
+            Element node = activity.Elements.AddNew(name, type);
+            node.Subtype = subtype;
+            node.Stereotype = stereotype;
+            node.Update();
+            DiagramObject diagramObject = diagram.DiagramObjects.AddNew("", "");
+            diagramObject.ElementID = node.ElementID;
+            diagramObject.Update();
+            return node;
+        }
+
+        private static void AddFlow(Element source, Element target, string guard)
+        {
+            Connector flow = source.Connectors.AddNew("", "ControlFlow");
+            flow.SupplierID = target.ElementID;
+            flow.TransitionGuard = guard;
+            flow.Update();
         }
 
         public static Element AddElement(Package package, Diagram diagram, string name, string type, string stereotype, string version)

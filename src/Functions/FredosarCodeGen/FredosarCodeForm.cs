@@ -435,7 +435,7 @@ namespace BrilaRa.Functions.FredosarCodeGen {
 
         public void incrementProgressBar()
         {
-            this.progressBar.Value += 1;
+            this.progressBar.Increment(1);
         }
 
         public void setProgressBarToMax()

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using BrilaRa.Functions.CoSimulation;
 using Toolbox.Core.Interfaces;
 using Toolbox.Core.Helpers;
-using BrilaRa.Functions.CoSimulation.Forms;
 using Antlr4.StringTemplate;
 using System.Net.NetworkInformation;
 
@@ -92,13 +91,11 @@ namespace BrilaRa.Functions.FredosarCodeGen.Deployment
         /// </summary>
         private void deployJar(string ip, string modelName)
         {
-            Deploy deploy = new Deploy(Toolbox, fredosarForm);
-
             // A null address skips deployment silently: no success or error message is logged and
             // the progress bar is left short of its maximum.
             if (ip != null)
             {
-                if (deploy.deployToPi(ip, destinationPath))
+                if (GenerateCode.Deployment.PiDeploy(ip, destinationPath))
                 {
                     fredosarForm.addLogMessage("Success: Code deployed to FREDOSAR!");
                     fredosarForm.setProgressBarToMax();
