@@ -40,8 +40,14 @@ namespace BrilaRa.Tests
         [Fact]
         public void GenerateWritesTheRuleCheckerRecordsItAndBuildsTheJar()
         {
-            string status = Generate(form => ((CheckBox)form.Controls.Find("checkBoxBuild", true).Single()).Checked = true);
+            string selected = null;
+            string status = Generate(form =>
+            {
+                selected = form.Controls.Find("textboxSelected", true).Single().Text;
+                ((CheckBox)form.Controls.Find("checkBoxBuild", true).Single()).Checked = true;
+            });
 
+            Assert.Equal("Night", selected);
             Assert.Contains("Code Generation for FREDOSAR finished!", status);
             string java = File.ReadAllText(Path.Combine(destination, "bin", "src", "org", "dalvarix", "application", "enosarintro", "RuleChecker.java"));
             Assert.Contains("log(\"checking rule...\");" + NL

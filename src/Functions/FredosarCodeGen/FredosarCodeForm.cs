@@ -62,8 +62,8 @@ namespace BrilaRa.Functions.FredosarCodeGen {
             {
                 this.addLogMessage("found all Activity Diagrams in project" + Environment.NewLine);
             }
-            this.listboxActivityDiag.DataSource = this.ActivityList;
             this.listboxActivityDiag.DisplayMember = "Name";
+            this.listboxActivityDiag.DataSource = this.ActivityList;
 
         }
 
