@@ -58,6 +58,31 @@ namespace BrilaRa.Tests
         }
 
         [Fact]
+        public void TransformingUseCasesListsTheUseCasesOfEveryKindAndTransformsTheChosenOne()
+        {
+            using (var test = new TestRepository())
+            {
+                string[] listed = null;
+                TestRepository.Answering(form =>
+                {
+                    var elements = (ComboBox)form.Controls.Find("cbElements", true).Single();
+                    listed = elements.Items.Cast<ModelElement>().Select(e => e.Element.Name).ToArray();
+                    if (listed.Length == 0)
+                    {
+                        form.Close();
+                        return;
+                    }
+                    elements.SelectedIndex = 0;
+                    TestRepository.Click(form, "btnTransform");
+                }, () => new ModelTransFrom(test.Repository, TELTETIXMatrixTypes.None, false, ElementTypes.UseCase).ShowDialog());
+
+                Assert.Equal(new[] { "Order Goods", "Pay Invoice" }, listed);
+                Package package = EAHost.Sample.FindPackage(test.Repository.Models, "Transformations_Order Goods");
+                Assert.Contains("BusinessUseCase_Order Goods", package.Diagrams.Cast<Diagram>().Select(d => d.Name));
+            }
+        }
+
+        [Fact]
         public void CalculatingKPIsSumsTheClassifiedChildObjectsPerElementAndInTotal()
         {
             using (var test = new TestRepository())

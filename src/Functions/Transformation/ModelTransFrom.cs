@@ -30,7 +30,10 @@ namespace BrilaRa.Functions.Transformation
 
             InitializeComponent();
 
-            this.cbElements.Items.AddRange(this.modelElements.Where(c => c.ElementType == elementType).ToArray());
+            // A generic type (no TELTETIX stereotype, e.g. UseCase) lists every element of its EA type.
+            string genericType = ModelElementLogic.GetGenericTypeFromElementType(elementType);
+            bool generic = ModelElementLogic.GetStereotypeFromElementType(elementType) == genericType;
+            this.cbElements.Items.AddRange(this.modelElements.Where(c => generic ? c.Element.Type == genericType : c.ElementType == elementType).ToArray());
         }
 
         private void cbElements_SelectedIndexChanged(object sender, EventArgs e)
