@@ -63,13 +63,13 @@ namespace BrilaRa.Tests
                 MatrixLogic.CreateMatrixInDiagram(test.Repository, diagram, TELTETIXMatrixTypes.CommunicationLayer);
 
                 Assert.Equal(TELTETIXMatrixTypes.CommunicationLayer, MatrixLogic.CheckForExistingMatrix(test.Repository, diagram.DiagramGUID));
-                Assert.Equal(new[] { "0", "1" }, test.Query($"select Partition from t_xref where Client = '{diagram.DiagramGUID}' order by Partition", "Partition"));
-                Assert.Equal(new[] { "MatrixActive=1;SwimlanesActive=0;" }, test.Query($"select StyleEx from t_diagram where Diagram_ID = {diagram.DiagramID}", "StyleEx"));
+                Assert.Equal("0,1", test.Repository.Storage.Scalar("SELECT group_concat(Partition) FROM (SELECT Partition FROM t_xref WHERE Client = @p0 ORDER BY Partition)", diagram.DiagramGUID));
+                Assert.Equal("MatrixActive=1;SwimlanesActive=0;", diagram.StyleEx);
 
                 MatrixLogic.RemoveExistingMatrixFromDiagram(test.Repository, diagram.DiagramID, diagram.DiagramGUID);
 
                 Assert.Equal(TELTETIXMatrixTypes.None, MatrixLogic.CheckForExistingMatrix(test.Repository, diagram.DiagramGUID));
-                Assert.Equal(new[] { "MatrixActive=0;SwimlanesActive=0;" }, test.Query($"select StyleEx from t_diagram where Diagram_ID = {diagram.DiagramID}", "StyleEx"));
+                Assert.Equal("MatrixActive=0;SwimlanesActive=0;", diagram.StyleEx);
             }
         }
     }

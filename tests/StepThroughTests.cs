@@ -155,8 +155,8 @@ namespace BrilaRa.Tests
                 MatrixLogic.CreateMatrixInDiagram(test.Repository, diagram, selectMatrixForm.MatrixType);
                 test.Repository.OpenDiagram(diagram.DiagramID);
 
-                Assert.Equal(new[] { "TELTETIX_Component_Layer", "TELTETIX_Component_Layer" }, test.Query($"select Name from t_xref where Client = '{diagram.DiagramGUID}'", "Name"));
-                Assert.Contains("MatrixActive=1;", test.Query($"select StyleEx from t_diagram where Diagram_ID = {diagram.DiagramID}", "StyleEx").Single());
+                Assert.Equal("TELTETIX_Component_Layer,TELTETIX_Component_Layer", test.Repository.Storage.Scalar("SELECT group_concat(Name) FROM t_xref WHERE Client = @p0", diagram.DiagramGUID));
+                Assert.Contains("MatrixActive=1;", diagram.StyleEx);
 
                 TestRepository.Answering(form => TestRepository.Click(form, "btnCancel"), () => result = new SelectMatrixForm().ShowDialog());
                 Assert.Equal(DialogResult.Cancel, result);

@@ -63,7 +63,7 @@ namespace BrilaRa.Tests
 
         public Element Element(string name)
         {
-            return Repository.GetElementByID(int.Parse(Query($"select Object_ID from t_object where Name = '{name}'", "Object_ID").Single()));
+            return Repository.GetElementByID(Repository.Storage.Ids("SELECT Object_ID FROM t_object WHERE Name = @p0", name).Single());
         }
 
         public void Dispose()

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using System.Linq;
 using System.Text.RegularExpressions;
-using System.Xml.Linq;
-using BrilaRa.Logic;
 using EA;
 
 namespace Toolbox.Core.Helpers
@@ -18,13 +15,38 @@ namespace Toolbox.Core.Helpers
         }
 
         /// <summary>
-        /// The repository's elements of the given type (Object_Type), e.g. "Activity".
+        /// The repository's elements of the given type, e.g. "Activity": those of every package
+        /// and sub-package, and those nested in other elements.
         /// </summary>
         public static List<T> ExtractElementsByType<T>(this Repository repository, string type)
         {
-            string answer = repository.SQLQuery("select Object_ID from t_object where Object_Type = '" + DBLogic.EscapeSqlString(type) + "'");
-            return XDocument.Parse(answer).Descendants("Object_ID")
-                .Select(id => (T)(object)repository.GetElementByID(int.Parse(id.Value))).ToList();
+            var found = new List<T>();
+            foreach (Package model in repository.Models)
+            {
+                AddElementsByType(model, type, found);
+            }
+            return found;
+        }
+
+        private static void AddElementsByType<T>(Package package, string type, List<T> found)
+        {
+            AddElementsByType(package.Elements, type, found);
+            foreach (Package child in package.Packages)
+            {
+                AddElementsByType(child, type, found);
+            }
+        }
+
+        private static void AddElementsByType<T>(Collection elements, string type, List<T> found)
+        {
+            foreach (Element element in elements)
+            {
+                if (element.Type == type)
+                {
+                    found.Add((T)(object)element);
+                }
+                AddElementsByType(element.Elements, type, found);
+            }
         }
     }
 }
