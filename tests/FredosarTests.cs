@@ -106,6 +106,59 @@ namespace BrilaRa.Tests
         }
 
         [Fact]
+        public void GenerateAgainAfterUncheckingDeployOnlyGenerates()
+        {
+            string status = Generate(form =>
+            {
+                Control path = form.Controls.Find("textboxPath", true).Single();
+                var deploy = (CheckBox)form.Controls.Find("checkboxDeploy", true).Single();
+                path.Text = "";
+                deploy.Checked = true;
+                TestRepository.Click(form, "buttonGenerate");
+                deploy.Checked = false;
+                ((CheckBox)form.Controls.Find("checkBoxBuild", true).Single()).Checked = false;
+                path.Text = destination;
+            });
+
+            Assert.Contains("Code Generation for FREDOSAR finished!", status);
+            Assert.False(Directory.Exists(Path.Combine(destination, "bin", "target")));
+        }
+
+        [Fact]
+        public void DeployCopiesTheBuiltJarToThePiAndReportsAFailedBuild()
+        {
+            string pi = Path.Combine(destination, "pi");
+            Environment.SetEnvironmentVariable("FREDOSAR_PI_ROOT", pi);
+            try
+            {
+                Action<Form> deploy = form =>
+                {
+                    form.Controls.Find("textboxPath", true).Single().Text = Path.Combine(destination, "out");
+                    ((CheckBox)form.Controls.Find("checkboxDeploy", true).Single()).Checked = true;
+                    form.Controls.Find("textBoxIp", true).Single().Text = "192.0.2.20";
+                };
+                Directory.CreateDirectory(Path.Combine(destination, "out"));
+                Assert.Contains("Success: Code deployed to FREDOSAR!", Generate(deploy));
+                Assert.True(File.Exists(Path.Combine(pi, "192.0.2.20", "home", "pi", "Night.jar")));
+
+                // A source in the chosen folder that does not compile makes the Maven build fail.
+                Directory.Delete(Path.Combine(destination, "out"), true);
+                Directory.Delete(pi, true);
+                string java = Path.Combine(destination, "out", "bin", "src", "Broken.java");
+                Directory.CreateDirectory(Path.GetDirectoryName(java));
+                File.WriteAllText(java, "class Broken {");
+                string status = Generate(deploy);
+                Assert.Contains("ERROR: Code could not be deployed to FREDOSAR!", status);
+                Assert.DoesNotContain("Success", status);
+                Assert.False(Directory.Exists(pi));
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("FREDOSAR_PI_ROOT", null);
+            }
+        }
+
+        [Fact]
         public void FindIpListsThePisOfTheArpTable()
         {
             string table = Path.Combine(destination, "arp");

@@ -95,20 +95,9 @@ namespace BrilaRa.Functions.FredosarCodeGen {
         }
 
         private void buttonGenerate_Click(object sender, EventArgs e) {
-            if (this.checkboxDeploy.Checked)
-            {
-                this.deploy = true;
-            }
-
-            if (this.checkBoxDeployRepo.Checked)
-            {
-                this.deployToRepo = true;
-            }
-
-            if (this.checkBoxBuild.Checked)
-            {
-                this.build = true;
-            }
+            this.deploy = this.checkboxDeploy.Checked;
+            this.deployToRepo = this.checkBoxDeployRepo.Checked;
+            this.build = this.checkBoxBuild.Checked;
 
             this.getSelectedDiagram();
 
@@ -127,7 +116,7 @@ namespace BrilaRa.Functions.FredosarCodeGen {
                         "\"Deploy to Raspberry Pi\" is not selected. Should the code be deployed to the FREDOSAR Raspberry Pi?");
                 }
 
-                if (this.deploy && this.textBoxIp.Text == null)
+                if (this.deploy && string.IsNullOrEmpty(this.textBoxIp.Text))
                 {
                     this.showWarning("Please enter the IP Address of the Raspberry Pi!");
                 }
@@ -400,7 +389,7 @@ namespace BrilaRa.Functions.FredosarCodeGen {
 
         private bool checkIp()
         {
-            string patternIP = @"\b(([01]?\d?\d|2[0-4]\d|25[0-5])\.){3}([01]?\d?\d|2[0-4]\d|25[0-5])\b";
+            string patternIP = @"^(([01]?\d?\d|2[0-4]\d|25[0-5])\.){3}([01]?\d?\d|2[0-4]\d|25[0-5])$";
             return Regex.IsMatch(textBoxIp.Text, patternIP);
         }
 

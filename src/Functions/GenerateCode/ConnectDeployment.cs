@@ -27,7 +27,7 @@ namespace BrilaRa.Functions.GenerateCode
         /// <param name="pathToDir">The Path</param>
         public static bool PiDeploy(string ip, string pathToDir)
         {
-            // Deployment is attempted only after the build batch file has run without throwing.
+            // Deployment is attempted only after the build batch file has succeeded.
             if (BuildJar(pathToDir))
             {
                 try
@@ -40,10 +40,8 @@ namespace BrilaRa.Functions.GenerateCode
                         return false;
                     }
 
-                    // True here means the batch file was started and finished, not that it
-                    // succeeded; its exit code is never read.
-                    ExecuteBat("raspiDeploy.bat " + ip, pathToDir);
-                    return true;
+                    // True only when the batch file exits with code 0.
+                    return ExecuteBat("raspiDeploy.bat " + ip, pathToDir) == 0;
                 }
                 catch (Exception e)
                 {
@@ -63,10 +61,8 @@ namespace BrilaRa.Functions.GenerateCode
         {
             try
             {
-                // A failing build is reported as success unless starting the process itself
-                // throws, since the exit code is not checked.
-                ExecuteBat(FileNameBuild, pathToDir);
-                return true;
+                // A build that exits with a nonzero code counts as failed.
+                return ExecuteBat(FileNameBuild, pathToDir) == 0;
             }
             catch (Exception e)
             {
@@ -91,7 +87,7 @@ namespace BrilaRa.Functions.GenerateCode
         /// </summary>
         /// <param name="command">The command to execute</param>
         /// <param name="path">The path to execute</param>
-        private static void ExecuteBat(string command, string path)
+        private static int ExecuteBat(string command, string path)
         {
             // Runs the command through cmd with "/c" so the window closes when the batch file
             // ends.
@@ -102,14 +98,19 @@ namespace BrilaRa.Functions.GenerateCode
             startInfo.WorkingDirectory = path;
             startInfo.RedirectStandardError = true;
 
-            var process = new Process();
-
-            // Execute 
-            startInfo.Arguments = "/c " + command;
-            process.StartInfo = startInfo;
-            process.Start();
-            // Blocks until the batch file exits; the redirected streams are never read.
-            process.WaitForExit();
+            using (var process = new Process())
+            {
+                // Execute 
+                startInfo.Arguments = "/c " + command;
+                process.StartInfo = startInfo;
+                process.Start();
+                // The redirected streams are read (and discarded) so a full pipe cannot block the
+                // batch file while this waits for it to exit.
+                process.BeginOutputReadLine();
+                process.BeginErrorReadLine();
+                process.WaitForExit();
+                return process.ExitCode;
+            }
         }
 
         /// <summary>

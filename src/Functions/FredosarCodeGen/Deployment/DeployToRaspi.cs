@@ -61,8 +61,8 @@ namespace BrilaRa.Functions.FredosarCodeGen.Deployment
 
             try
             {
-                // The pom and deploy script steps catch their own exceptions, so a failure in
-                // either is logged but does not stop the later steps or the deployment itself.
+                // A pom that cannot be created stops the deployment. The deploy script step
+                // catches its own exceptions, so its failure is logged and the later steps run.
                 changeNameInPomFile(modelName);
                 fredosarForm.addLogMessage("Generated pom.xml");
                 fredosarForm.incrementProgressBar();
@@ -71,8 +71,8 @@ namespace BrilaRa.Functions.FredosarCodeGen.Deployment
                 fredosarForm.addLogMessage("Created raspiDeploy.bat");
                 fredosarForm.incrementProgressBar();
 
-                // Unlike the template steps, this one does not catch its own errors; a write
-                // failure skips the deployment and lands in the outer catch.
+                // Like the pom step, a write failure here skips the deployment and lands in the
+                // outer catch.
                 createBuildBat();
                 fredosarForm.addLogMessage("Created buildJar.bat");
                 fredosarForm.incrementProgressBar();                
@@ -131,6 +131,7 @@ namespace BrilaRa.Functions.FredosarCodeGen.Deployment
             {
                 Logger.Warn(ex.Message, true);
                 fredosarForm.addLogMessage("ERROR: pom.xml cannot be created!");
+                throw;
             }
         }
 

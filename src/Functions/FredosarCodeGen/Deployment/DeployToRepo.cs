@@ -125,6 +125,7 @@ namespace BrilaRa.Functions.FredosarCodeGen.Deployment
             {
                 Logger.Warn(ex.Message, true);
                 fredosarForm.addLogMessage("ERROR: pom.xml cannot be created!");
+                throw;
             }
         }
 

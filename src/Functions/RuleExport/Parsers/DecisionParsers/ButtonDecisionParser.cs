@@ -38,9 +38,8 @@ namespace BrilaRa.Functions.RuleExport.Parsers.DecisionParsers
             string temp = ParseHelper.getConnectorTagValue(connector.TaggedValues, "consume");
             if (!string.IsNullOrEmpty(temp))
             {
-                // The pattern is unanchored, so any value containing "true" or "false", e.g.
-                // "untrue", passes and is written into the Java code as-is.
-                Regex regex = new Regex(@"(true|false)");
+                // Only the whole value "true" or "false" passes and is written into the Java code.
+                Regex regex = new Regex(@"^(true|false)$");
                 if (!regex.IsMatch(temp))
                 {
                     throw new NodeParserException("Error Parsing CONSUME-Tag value '" + temp + "' used on ButtonDecision named '" +
