@@ -64,6 +64,7 @@ namespace BrilaRa
                 }
                 var messageDialog = new MessageDialog { Title = Caption, ErrorMessageShort = "Following TELTETIX-Elements could not be successfully migrated to current version:", ErrorMessage = stringBuilder.ToString() };
                 messageDialog.ShowDialog();
+                messageDialog.Dispose();
             }
             // The form closes with OK whether or not any migration failed.
             DialogResult = DialogResult.OK;

@@ -158,16 +158,18 @@ namespace BrilaRa
                 // The tag is saved first. The element is refreshed and saved only if that save
                 // succeeded.
                 var successVersion = versionTag.Update();
+                var lastError = versionTag.GetLastError();
                 if(successVersion)
                 {
                     element.TaggedValues.Refresh();
                     successVersion = element.Update();
+                    lastError = element.GetLastError();
                 }
                 if (!successVersion)
                 {
-                    // The error text is always taken from the tag, even when the tag saved and
-                    // element.Update failed.
-                    LastError = FormatError(MigrateTo06.ToString(), versionTag.GetLastError());
+                    // The error text is taken from the save that failed: the tag's, or the
+                    // element's after the tag saved.
+                    LastError = FormatError(MigrateTo06.ToString(), lastError);
                 }
                 return successVersion;
                 #endregion

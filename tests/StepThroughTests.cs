@@ -158,6 +158,10 @@ namespace BrilaRa.Tests
                 Assert.Equal("TELTETIX_Component_Layer,TELTETIX_Component_Layer", test.Repository.Storage.Scalar("SELECT group_concat(Name) FROM t_xref WHERE Client = @p0", diagram.DiagramGUID));
                 Assert.Contains("MatrixActive=1;", diagram.StyleEx);
 
+                // A layer the repository has no matrix for changes nothing.
+                MatrixLogic.CreateMatrixInDiagram(test.Repository, diagram, TELTETIXMatrixTypes.Unknown);
+                Assert.Equal("TELTETIX_Component_Layer,TELTETIX_Component_Layer", test.Repository.Storage.Scalar("SELECT group_concat(Name) FROM t_xref WHERE Client = @p0", diagram.DiagramGUID));
+
                 TestRepository.Answering(form => TestRepository.Click(form, "btnCancel"), () => result = new SelectMatrixForm().ShowDialog());
                 Assert.Equal(DialogResult.Cancel, result);
             }

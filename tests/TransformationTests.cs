@@ -127,6 +127,8 @@ namespace BrilaRa.Tests
         {
             using (var test = new TestRepository())
             {
+                // A node without a stereotype is a component, which sorts after the business actor.
+                EAHost.Sample.Connect(test.Element("Order Goods"), Add(test, "Server", "Node", ""), "");
                 var elements = ModelElementLogic.ExtractElements(test.Repository);
                 var parent = new TransformItem(ElementTypes.BusinessActor, "Parent");
                 var items = new ObservableCollection<TransformItem>();
@@ -134,7 +136,7 @@ namespace BrilaRa.Tests
                 ModelElementLogic.AddTransformItems(items, elements, parent, elements.Single(e => e.Element.Name == "Order Goods"), true);
 
                 Assert.Empty(parent.ChildItems);
-                Assert.Equal("Customer", items.Single().Name);
+                Assert.Equal(new[] { "Customer/BusinessActor", "Server/Component" }, items.Select(item => item.Name + "/" + item.ElementType));
             }
         }
     }

@@ -121,11 +121,10 @@ namespace BrilaRa.Logic
 
         public static void CreateMatrixInDiagram(Repository repository, Diagram diagram, TELTETIXMatrixTypes matrixType)
         {
-            if (repository == null || diagram == null || matrixType == TELTETIXMatrixTypes.None)
+            // None and Unknown have no matrix in the repository, so they change nothing.
+            if (repository == null || diagram == null || matrixType == TELTETIXMatrixTypes.None || matrixType == TELTETIXMatrixTypes.Unknown)
                 return;
 
-            // Only None is rejected above. Unknown makes ExtractMatrixFromRepository return null,
-            // and the loop then throws.
             var matrix = ExtractMatrixFromRepository(repository, matrixType);
             int diagramID = diagram.DiagramID;
             string diagramGuid = diagram.DiagramGUID;            

@@ -225,13 +225,13 @@ namespace BrilaRa.Logic
         {
             // The match tests whether a mapped name contains the given stereotype, not equality,
             // and dictionary order decides ties; for example "UseCase" is found in the first entry
-            // and yields BusinessUseCase.
+            // and yields BusinessUseCase. An empty stereotype matches nothing.
             var element = ElementToStereotypeMap
-                .Where(kvp => kvp.Value.Any(val => val.Contains(stereotype)))
+                .Where(kvp => kvp.Value.Any(val => !string.IsNullOrEmpty(stereotype) && val.Contains(stereotype)))
                 .Select(kvp => (ElementTypes?)kvp.Key)
                 .FirstOrDefault();
-            // Any stereotype not found in the map, including null handling left to Contains, falls
-            // back to Component.
+            // Any stereotype not found in the map, and an empty or null one, falls back to
+            // Component.
             return element ?? ElementTypes.Component;
         }
 
@@ -379,8 +379,9 @@ namespace BrilaRa.Logic
             {
                 chainScenario = ModelElementLogic.SelectOrCreateScenario(rootItem.Element, "Basic Path", true);
 
-                // remove all scenario steps from array for a clean chain (not keeping older steps)
-                for (short i = 0; i < chainScenario.Steps.Count; i++)
+                // remove all scenario steps from array for a clean chain (not keeping older steps);
+                // from the last one, so no step is skipped when the count shrinks
+                for (short i = (short)(chainScenario.Steps.Count - 1); i >= 0; i--)
                 {
                     chainScenario.Steps.Delete(i);
                 };
@@ -388,7 +389,8 @@ namespace BrilaRa.Logic
                 chainScenario.Update();
             }
 
-            int scenarioStepPosCount = 1;
+            // Steps added in recursive calls go on from the steps already in the shared scenario.
+            int scenarioStepPosCount = chainScenario == null ? 1 : chainScenario.Steps.Count + 1;
 
             // select or create root element diagram
             var rootDiagram = ModelElementLogic.SelectOrCreateDiagram(rootPackage, rootDiagramName,
@@ -454,8 +456,8 @@ namespace BrilaRa.Logic
                         {
                             var scenarioAddNew = chainScenario.Steps.AddNew(" [Invokes:" + item.Element.Name + "]", "0") as ScenarioStep;
                             scenarioAddNew.Link = item.Element.ElementGUID;
-                            // Step positions start at 1 and count up only for steps actually added
-                            // in this call.
+                            // Step positions count up from the scenario's steps for each step
+                            // actually added.
                             scenarioAddNew.Pos = scenarioStepPosCount++;
                             scenarioAddNew.Update();
 
@@ -838,13 +840,13 @@ namespace BrilaRa.Logic
             return dest;
         }
 
-        private static Connector ShallowAddConnector(Collection coll, Connector source, int clientId, string name = "", string type = "")
+        private static Connector ShallowAddConnector(Collection coll, Connector source, int clientId, int supplierId, string name = "", string type = "")
         {
             var dest = coll.AddNew(string.IsNullOrEmpty(name) ? source.Name : name, string.IsNullOrEmpty(type) ? source.Type : type) as Connector;
 
             // copy ONLY required fields!
-            dest.SupplierID = source.SupplierID;
-            // The client is replaced by the new port while the supplier stays the same, so the
+            dest.SupplierID = supplierId;
+            // The new port is the client and the original port's partner the supplier, so the
             // copy links the new port to the original target.
             dest.ClientID = clientId;
             dest.StereotypeEx = source.StereotypeEx;
@@ -902,15 +904,17 @@ namespace BrilaRa.Logic
 
                             foreach (Connector inheritedPortConnection in inheritedPort.Connectors)
                             {
-                                Logger.AppendToLog($"<< Before creating new connection from ElemId: {inheritedPortConnection.SupplierID} to ElemId: {newPort.ElementID}");
+                                // The partner is the connector's other end, whichever end the port is.
+                                int partnerId = inheritedPortConnection.SupplierID == inheritedPort.ElementID ? inheritedPortConnection.ClientID : inheritedPortConnection.SupplierID;
+                                Logger.AppendToLog($"<< Before creating new connection from ElemId: {partnerId} to ElemId: {newPort.ElementID}");
                                 // Each connector of the source port is copied with the new port as
                                 // its client.
-                                ShallowAddConnector(newPort.Connectors, inheritedPortConnection, newPort.ElementID);
+                                ShallowAddConnector(newPort.Connectors, inheritedPortConnection, newPort.ElementID, partnerId);
                                 newPort.Update();
 
                                 if (addLinksToDiagram)
                                 {
-                                    Element connectedElement = GetElementById(repository, inheritedPortConnection.SupplierID);
+                                    Element connectedElement = GetElementById(repository, partnerId);
 
                                     if (connectedElement.Type == "Interface")
                                     {
@@ -1015,17 +1019,18 @@ namespace BrilaRa.Logic
 
                         foreach (Connector inheritedPortConnection in inheritedPort.Connectors)
                         {
+                            int partnerId = inheritedPortConnection.SupplierID == inheritedPort.ElementID ? inheritedPortConnection.ClientID : inheritedPortConnection.SupplierID;
                             // Connectors are only copied onto ports created in this call, so
                             // existing ports keep their links unchanged.
                             if (isPortCreated && createLinks)
                             {
-                                ShallowAddConnector(newPort.Connectors, inheritedPortConnection, newPort.ElementID);
+                                ShallowAddConnector(newPort.Connectors, inheritedPortConnection, newPort.ElementID, partnerId);
                                 newPort.Update();
                             }
 
                             if (addLinksToDiagram)
                             {
-                                Element connectedElement = GetElementById(repository, inheritedPortConnection.SupplierID);
+                                Element connectedElement = GetElementById(repository, partnerId);
 
                                 if (connectedElement.Type == "Interface")
                                 {
@@ -1123,7 +1128,7 @@ namespace BrilaRa.Logic
             copyDestination.Update();
             copyDestination.Refresh();
 
-            repository.GetCurrentDiagram().Update();
+            repository.GetCurrentDiagram()?.Update();
             repository.RefreshOpenDiagrams(true);
             return true;
         }

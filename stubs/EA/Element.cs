@@ -367,6 +367,14 @@ namespace EA
         }
 
         /// <summary>
+        /// Why the last Update failed; empty after one that succeeded.
+        /// </summary>
+        public string GetLastError()
+        {
+            return row.LastError;
+        }
+
+        /// <summary>
         /// Reads the element again (what was set and not yet written stays) and its collections.
         /// </summary>
         public void Refresh()

@@ -76,6 +76,7 @@ namespace BrilaRa.Functions.Migration
                 };
 
                 frmMessage.ShowDialog();
+                frmMessage.Dispose();
             }
 
             // OK is returned even when some updates failed, so the result alone does not tell the
