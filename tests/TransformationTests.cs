@@ -40,6 +40,7 @@ namespace BrilaRa.Tests
                     }
                     else if (form is SearchModalForm)
                     {
+                        ((TreeView)form.Controls.Find("tvElements", true).Single()).Nodes[0].Nodes[0].Checked = true;
                         TestRepository.Click(form, "btnChoose");
                     }
                 }, () => new ModelTransFrom(test.Repository, TELTETIXMatrixTypes.None, true, ElementTypes.HighLevelUseCase).ShowDialog());
@@ -79,6 +80,30 @@ namespace BrilaRa.Tests
                 Assert.Equal(new[] { "Order Goods", "Pay Invoice" }, listed);
                 Package package = EAHost.Sample.FindPackage(test.Repository.Models, "Transformations_Order Goods");
                 Assert.Contains("BusinessUseCase_Order Goods", package.Diagrams.Cast<Diagram>().Select(d => d.Name));
+            }
+        }
+
+        [Fact]
+        public void ChoosingTakesTheResultWithACheckedChildAndOnlyTheCheckedChildren()
+        {
+            using (var test = new TestRepository())
+            {
+                var xml = new XmlDocument();
+                xml.LoadXml("<R><UseCase name='Place Order' type='TELTETIX::High Level Use Case'><Invokes>Enter Order:Primary</Invokes></UseCase>"
+                    + "<UseCase name='Ship Order' type='TELTETIX::High Level Use Case'><Invokes>Pack Parcel:Primary, Label</Invokes></UseCase></R>");
+                var item = new TransformItem(ElementTypes.HighLevelUseCase, "Order");
+
+                TestRepository.Answering(form =>
+                {
+                    ((SearchModalForm)form).XmlDoc = xml;
+                    TestRepository.Click(form, "btnSearch");
+                    // "Label" has no kind, so its stereotype lacks the TELTETIX prefix.
+                    ((TreeView)form.Controls.Find("tvElements", true).Single()).Nodes[1].Nodes[1].Checked = true;
+                    TestRepository.Click(form, "btnChoose");
+                }, () => new SearchModalForm { BaseItem = item, Toolbox = test.Addin }.ShowDialog());
+
+                Assert.Equal("Ship Order", item.Name);
+                Assert.Equal(new[] { "Label" }, item.ChildItems.Select(child => child.Name));
             }
         }
 

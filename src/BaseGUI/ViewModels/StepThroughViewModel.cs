@@ -218,10 +218,15 @@ namespace BrilaRa.BaseGUI.ViewModels
                     // BatchAppend is switched on for the whole dialog and reset in finally, so it
                     // is cleared even if the dialog throws.
                     App.Repository.BatchAppend = true;
-                    var importDialog = new ImportXmlUCForm { Repository = App.Repository };
-                    importDialog.ShowDialog();
+                    using (var importDialog = new ImportXmlUCForm { Repository = App.Repository })
+                    {
+                        importDialog.ShowDialog();
+                    }
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Logger.Error(String.Format("!! Exception at OnImportUCs: {0} !!", ex.Message), true);
+            }
             finally
             {
                 App.Repository.BatchAppend = false;
@@ -242,7 +247,10 @@ namespace BrilaRa.BaseGUI.ViewModels
                     var modelTrans = new ModelTransFrom(App.Repository, TELTETIXMatrixTypes.None, false, ElementTypes.UseCase);
                     modelTrans.ShowDialog();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Logger.Error(String.Format("!! Exception at OnModelTransform: {0} !!", ex.Message), true);
+            }
             finally
             {
                 App.Repository.BatchAppend = false;
@@ -264,7 +272,10 @@ namespace BrilaRa.BaseGUI.ViewModels
                     };
                     kpiCalcForm.ShowDialog();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Logger.Error(String.Format("!! Exception at OnCalcKPIs: {0} !!", ex.Message), true);
+            }
             finally
             {
                 App.Repository.BatchAppend = false;
@@ -292,7 +303,10 @@ namespace BrilaRa.BaseGUI.ViewModels
                             AddIn.ReportKPIValidationItem(ReportItemFactory.NewReportItem(elem.Element, new[] { "Missing CAPEX KPI Element", "Missing OPEX Value" }));
                         }
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        Logger.Error(String.Format("!! Exception at OnValidateKPIs: {0} !!", ex.Message), true);
+                    }
                     finally
                     {
                         App.Repository.BatchAppend = false;
@@ -325,7 +339,10 @@ namespace BrilaRa.BaseGUI.ViewModels
                     var modelTrans = new ModelTransFrom(App.Repository, TELTETIXMatrixTypes.None, true, ElementTypes.BusinessUseCase);
                     modelTrans.ShowDialog();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Logger.Error(String.Format("!! Exception at OnGenerateHLUCs: {0} !!", ex.Message), true);
+            }
             finally
             {
                 App.Repository.BatchAppend = false;
@@ -342,7 +359,10 @@ namespace BrilaRa.BaseGUI.ViewModels
                 var modelTrans = new ModelTransFrom(App.Repository, TELTETIXMatrixTypes.None, true, ElementTypes.HighLevelUseCase);
                 modelTrans.ShowDialog();
             }
-            catch { }
+            catch (Exception ex)
+            {
+                Logger.Error(String.Format("!! Exception at OnGeneratePUCs: {0} !!", ex.Message), true);
+            }
             finally
             {
                 App.Repository.BatchAppend = false;
@@ -381,9 +401,11 @@ namespace BrilaRa.BaseGUI.ViewModels
                     // aborts without touching the diagram.
                     if (matrixType == TELTETIXMatrixTypes.None)
                     {
-                        var selMatrixForm = new SelectMatrixForm();
-                        if (selMatrixForm.ShowDialog() == DialogResult.Cancel) return;
-                        matrixType = selMatrixForm.MatrixType;
+                        using (var selMatrixForm = new SelectMatrixForm())
+                        {
+                            if (selMatrixForm.ShowDialog() == DialogResult.Cancel) return;
+                            matrixType = selMatrixForm.MatrixType;
+                        }
                     }
 
                     //Check if there is a matrix on the active diagram
@@ -421,7 +443,6 @@ namespace BrilaRa.BaseGUI.ViewModels
             }
             catch (Exception ex)
             {
-                // Unlike the other steps, failures here are logged instead of silently swallowed.
                 Logger.Error(String.Format("!! Exception at OnGenerateProperLayer: {0} !!", ex.Message), true);
             }
             finally

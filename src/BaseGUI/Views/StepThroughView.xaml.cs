@@ -35,7 +35,12 @@ namespace BrilaRa.BaseGUI.Views
         private void UserControl_Loaded(object sender, RoutedEventArgs e)
         {
             // The host sets DataContext before loading; a null one leaves the view without change
-            // notifications.
+            // notifications. Loaded fires again when the view is shown again, so the earlier
+            // subscription is removed first.
+            if (_viewModel != null)
+            {
+                _viewModel.PropertyChanged -= OnPropertyChanged;
+            }
             _viewModel = (StepThroughViewModel)DataContext;
 
             if (_viewModel != null)

@@ -103,11 +103,11 @@ namespace BrilaRa.Functions.Transformation
         private void btnChoose_Click(object sender, EventArgs e)
         {
             bool parentSet = false;
-            // Only the first root node sets BaseItem. The loop stops when it reaches the next
-            // root.
+            // Only the first root node that is checked, or has a checked child, sets BaseItem. The
+            // loop stops when it reaches the next such root.
             foreach (TreeNode node in tvElements.Nodes)
             {
-                if (node.Checked || node.Parent == null)
+                if (node.Checked || node.Nodes.Cast<TreeNode>().Any(child => child.Checked))
                 {
                     if (node.Parent == null)
                     {
@@ -115,7 +115,7 @@ namespace BrilaRa.Functions.Transformation
                             break;
                         // The -1 drops the space before the stereotype, e.g. "Pump TELTETIX::X" gives
                         // "Pump".
-                        var name = node.Text.Substring(0, node.Text.LastIndexOf("TELTETIX") - 1);
+                        var name = node.Text.Substring(0, StereotypeStart(node.Text) - 1);
                         // The root's type is the text after the last colon. A child's type, below,
                         // keeps the full "TELTETIX..." stereotype.
                         var type = node.Text.Substring(node.Text.LastIndexOf(':') + 1);
@@ -130,10 +130,11 @@ namespace BrilaRa.Functions.Transformation
 
                     if (node.Nodes.Count > 0)
                     {
-                        foreach (TreeNode child in node.Nodes)
+                        // Only the checked children are added.
+                        foreach (TreeNode child in node.Nodes.Cast<TreeNode>().Where(child => child.Checked))
                         {
-                            var base_name = child.Text.Substring(0, child.Text.LastIndexOf("TELTETIX") - 1);
-                            var base_type = child.Text.Substring(child.Text.IndexOf("TELTETIX"));
+                            var base_name = child.Text.Substring(0, StereotypeStart(child.Text) - 1);
+                            var base_type = child.Text.Substring(StereotypeStart(child.Text));
 
                             TransformChildItem childItem = new TransformChildItem(ModelElementLogic.GetElementTypeFromStereotype(base_type), base_name);
                             // A child is added only if no existing child has both the same name
@@ -153,6 +154,15 @@ namespace BrilaRa.Functions.Transformation
                 }
             }
             Close();
+        }
+
+        /// <summary>
+        /// Where the stereotype starts in a node's text: at the last "TELTETIX", or after the last
+        /// space for a stereotype without that prefix, e.g. "Book UseCase".
+        /// </summary>
+        private static int StereotypeStart(string text)
+        {
+            return text.Contains("TELTETIX") ? text.LastIndexOf("TELTETIX") : text.LastIndexOf(' ') + 1;
         }
 
         private void btnClose_Click(object sender, EventArgs e)
