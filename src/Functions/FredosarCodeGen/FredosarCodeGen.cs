@@ -1,9 +1,9 @@
+using System;
 using System.Diagnostics;
 using System.IO;
 using EA;
 using BrilaRa.Functions.FredosarCodeGen.Deployment;
 using BrilaRa.Functions.GenerateCode;
-using BrilaRa.Functions.RuleExport.Exceptions;
 using Toolbox.Core.Interfaces;
 
 namespace BrilaRa.Functions.FredosarCodeGen
@@ -43,7 +43,7 @@ namespace BrilaRa.Functions.FredosarCodeGen
                 repository.OpenDiagram(((Diagram)activity.Diagrams.GetAt(0)).DiagramID);
                 javaFile = CodeExchange.GenerateJavaCode(destinationPath, repository);
             }
-            catch (NodeParserException ex)
+            catch (Exception ex)
             {
                 this.fredosarForm.addLogMessage("ERROR: " + ex.Message);
                 return;

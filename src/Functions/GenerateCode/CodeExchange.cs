@@ -39,8 +39,8 @@ namespace BrilaRa.Functions.GenerateCode
             // before this method.
             string pathJava = Path.Combine(Path.Combine(destinationPath, PathToJavaPackage), "RuleChecker.java");
 
-            // A missing template or write failure is only printed to the console; the path is
-            // returned anyway.
+            // A missing template or write failure is printed to the console and thrown on, so
+            // nothing is built from ungenerated code.
             try
             {
                 string template = File.ReadAllText(pathJava);
@@ -53,6 +53,7 @@ namespace BrilaRa.Functions.GenerateCode
             catch (Exception e)
             {
                 Console.WriteLine(e);
+                throw;
             }
 
             return pathJava;
