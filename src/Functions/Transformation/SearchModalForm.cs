@@ -133,8 +133,9 @@ namespace BrilaRa.Functions.Transformation
                         // Only the checked children are added.
                         foreach (TreeNode child in node.Nodes.Cast<TreeNode>().Where(child => child.Checked))
                         {
-                            var base_name = child.Text.Substring(0, StereotypeStart(child.Text) - 1);
-                            var base_type = child.Text.Substring(StereotypeStart(child.Text));
+                            int stereotypeStart = StereotypeStart(child.Text);
+                            var base_name = child.Text.Substring(0, stereotypeStart - 1);
+                            var base_type = child.Text.Substring(stereotypeStart);
 
                             TransformChildItem childItem = new TransformChildItem(ModelElementLogic.GetElementTypeFromStereotype(base_type), base_name);
                             // A child is added only if no existing child has both the same name
