@@ -59,13 +59,13 @@ namespace BrilaRa.Logic
                     .Select(a => a.RowCount.Value)
                     .FirstOrDefault();
 
-                int sqlLiteralCount = 0;
+                int tableCount = 0;
                 if (rowCount != null)
                 {
-                    int.TryParse(rowCount, out sqlLiteralCount);
+                    int.TryParse(rowCount, out tableCount);
                 }
 
-                DBLogic.SqlLikeOperator = (sqlLiteralCount != 0) ? SqlLikeOperatorStar : SqlLikeOperatorPercent;
+                DBLogic.SqlLikeOperator = (tableCount != 0) ? SqlLikeOperatorStar : SqlLikeOperatorPercent;
             }
             catch
             {
@@ -99,13 +99,13 @@ namespace BrilaRa.Logic
                             .Select(a => a.RowCount.Value)
                             .FirstOrDefault();
 
-                int sQLitelteralCount = 0;
+                int trxCount = 0;
                 if (rowCount != null)
                 {
-                    int.TryParse(rowCount, out sQLitelteralCount);
+                    int.TryParse(rowCount, out trxCount);
                 }
 
-                if (sQLitelteralCount == 0)
+                if (trxCount == 0)
                 { 
                     InsertReferenceData(repository);
                 }                
@@ -143,20 +143,20 @@ namespace BrilaRa.Logic
 
                 if (doc.Root != null)
                 {
-                    var maxiD = doc.Root.Descendants("Row")
+                    var maxId = doc.Root.Descendants("Row")
                         .Select(row => new {row, MaxId = row.Element("MaxId")})
                         .Where(a => a.MaxId != null)
                         .Select(a => a.MaxId.Value)
                         .FirstOrDefault();
 
                     int trxMaxId = 0;
-                    if (maxiD != null)
+                    if (maxId != null)
                     {
-                        int.TryParse(maxiD, out trxMaxId);
+                        int.TryParse(maxId, out trxMaxId);
                     }                       
 
                     //Parse rows in dataTableElement
-                    foreach (var row in datatableElement.Descendants("Row").Select(rows => rows))
+                    foreach (var row in datatableElement.Descendants("Row"))
                     {
                         string description = EscapeSqlString(row.Element("Description").Value);
                         string numericWeight = row.Element("NumericWeight").Value;
@@ -186,7 +186,7 @@ namespace BrilaRa.Logic
             }
 
             //Parse rows in dataTableElement
-            foreach (var row in templateTableElement.Descendants("Row").Select(rows => rows))
+            foreach (var row in templateTableElement.Descendants("Row"))
             {
                 string templateID = EscapeSqlString(row.Element("TemplateID").Value);
                 string templateType = EscapeSqlString(row.Element("TemplateType").Value);

@@ -517,13 +517,12 @@ namespace BrilaRa.Logic
                 var foundElements = XDocument.Parse(repository.SQLQuery("Select Object_ID from t_object where Name = '" + kpiName?.Replace("'", "''") + "' and Object_Type = 'Class' and Stereotype = 'TELTETIX_KPI'"));
                 // The query result is XML with one Row element per match; only the first matching
                 // ID is resolved.
-                var elementIds = foundElements.Root.Descendants("Row").Select(row => new
+                var elements = foundElements.Root.Descendants("Row").Select(row => new
                 {
                     elemId = row.Element("Object_ID").Value
                 }).Select(row => int.Parse(row.elemId)).Select(elemId => repository.GetElementByID(elemId));
 
-                var element = elementIds.FirstOrDefault();
-                return element;
+                return elements.FirstOrDefault();
             }
             catch
             {
@@ -781,9 +780,9 @@ namespace BrilaRa.Logic
             }
             // Requirements are added only if their GUID is not already in the result, so
             // requirements shared by several ports appear once.
-            foreach (Element element2 in inheritedRequirements.Where(req => requirementElements.All(re => re.ElementGUID != req.ElementGUID)))
+            foreach (Element requirement in inheritedRequirements.Where(req => requirementElements.All(re => re.ElementGUID != req.ElementGUID)))
             {
-                requirementElements.Add(element2);
+                requirementElements.Add(requirement);
             }
         }
 
@@ -1062,7 +1061,7 @@ namespace BrilaRa.Logic
             bool found = false;
             // Returns false both for missing input and when the element is already on the diagram;
             // true only when an object was added.
-            foreach (DiagramObject diagObject in (EA.Collection)currDiagram.DiagramObjects)
+            foreach (DiagramObject diagObject in currDiagram.DiagramObjects)
             {
                 if (diagObject.ElementID == element.ElementID)
                 {

@@ -106,22 +106,22 @@ namespace BrilaRa.Logic
                 else if (childNode.Name.Equals("Invokes"))
                 {
                     var usecases = childNode.InnerText.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                    foreach (var channel in usecases)
+                    foreach (var strUsecase in usecases)
                     {
-                        var channelName = channel.TrimStart(' ');
+                        var usecaseName = strUsecase.TrimStart(' ');
                         var idUsecase = "";
-                        if (channel.Contains(":"))
+                        if (strUsecase.Contains(":"))
                         {
-                            channelName = channel.Split(':')[0];
-                            idUsecase = channel.Split(':')[1];
+                            usecaseName = strUsecase.Split(':')[0];
+                            idUsecase = strUsecase.Split(':')[1];
                         }
 
                         // Trimmed again because the name split off before the colon still carries
                         // the leading space.
-                        channelName = channelName.TrimStart(' ');
-                        var channelType = FindElementType(idUsecase + "UseCase", "UseCase");
+                        usecaseName = usecaseName.TrimStart(' ');
+                        var usecaseType = FindElementType(idUsecase + "UseCase", "UseCase");
 
-                        var child = new TransformChildItem(channelType, channelName) { Parent = parent };
+                        var child = new TransformChildItem(usecaseType, usecaseName) { Parent = parent };
                         parent.ChildItems.Add(child);
                     }
                 }

@@ -154,8 +154,8 @@ namespace BrilaRa.Logic
                         // and picks extension[@extending='3'], not '03'.
                         foreach (XmlNode e in uc.SelectNodes(string.Format("extension[@extending='{0}']", num)))
                         {
-                            EA.ScenarioExtension exts = (EA.ScenarioExtension)step.Extensions.AddNew(e.Attributes.GetNamedItem("number").Value, "Alternate");
-                            exts.Update();
+                            EA.ScenarioExtension extension = (EA.ScenarioExtension)step.Extensions.AddNew(e.Attributes.GetNamedItem("number").Value, "Alternate");
+                            extension.Update();
                             step.Extensions.Refresh();
                             step.Update();
                             XmlNode joinAttr = e.Attributes.GetNamedItem("joining");
@@ -164,7 +164,7 @@ namespace BrilaRa.Logic
                             {
                                 // Join is assigned after the first Update, so it is stored only by
                                 // the Update after the step loop.
-                                exts.Join = joinAttr.Value;
+                                extension.Join = joinAttr.Value;
                             }
 
                             foreach (XmlNode s in e.SelectNodes("step"))
@@ -174,7 +174,7 @@ namespace BrilaRa.Logic
                                 if (extAction != null)
                                 {
                                     // The step text stays empty because the action goes into Uses.
-                                    EA.ScenarioStep extStep = (EA.ScenarioStep)exts.Scenario.Steps.AddNew("", "1");
+                                    EA.ScenarioStep extStep = (EA.ScenarioStep)extension.Scenario.Steps.AddNew("", "1");
 
                                     if (int.TryParse(s.Attributes.GetNamedItem("number").Value, out int snum))
                                     {
@@ -183,12 +183,12 @@ namespace BrilaRa.Logic
 
                                     extStep.Uses = extAction.InnerText;
                                     extStep.Update();
-                                    exts.Scenario.Steps.Refresh();
-                                    exts.Scenario.Update();
+                                    extension.Scenario.Steps.Refresh();
+                                    extension.Scenario.Update();
                                 }
                             }
 
-                            exts.Update();
+                            extension.Update();
                         }
                     }
                 }
