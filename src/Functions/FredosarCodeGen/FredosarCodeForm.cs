@@ -274,11 +274,11 @@ namespace BrilaRa.Functions.FredosarCodeGen {
         {
             // This needs at least one root model. Only the direct children of the first model are
             // searched for the package.
-            Collection rootPackage = ((Package) this.Repository.Models.GetAt(0)).Packages;
+            Collection rootPackages = ((Package) this.Repository.Models.GetAt(0)).Packages;
              bool packageAlreadyExists = false;
             Package  packageOld = null;
 
-            foreach (Package currentPackage in rootPackage)
+            foreach (Package currentPackage in rootPackages)
             {
                 if (currentPackage.Name.Equals(CoSimulation.Constants.packageNameFredosar))
                 {

@@ -41,7 +41,7 @@ namespace BrilaRa.Functions.GenerateCode
                     }
 
                     // True only when the batch file exits with code 0.
-                    return ExecuteBat("raspiDeploy.bat " + ip, pathToDir) == 0;
+                    return ExecuteBat(FileNameDeployment + " " + ip, pathToDir) == 0;
                 }
                 catch (Exception e)
                 {

@@ -145,7 +145,7 @@ namespace BrilaRa.Functions.FredosarCodeGen.Deployment
                 string textToWrite = File.ReadAllText(pathToTemplate + "raspiDeploy.st4");
                 var template = new Template(textToWrite, '$', '$');
 
-                var pomName = "raspiDeploy.bat";
+                var batName = "raspiDeploy.bat";
                 template.Add("modelName", modelName.removeSpecialCharacters());
                 // An empty password from the form falls back to a fixed default; the chosen
                 // password is rendered as plain text into the written batch file.
@@ -158,7 +158,7 @@ namespace BrilaRa.Functions.FredosarCodeGen.Deployment
                     template.Add("password", "raspberry");
                 }
 
-                File.WriteAllText(@destinationPath + "\\" + pomName,
+                File.WriteAllText(@destinationPath + "\\" + batName,
                 template.Render());
             }
             catch (Exception ex)
@@ -175,10 +175,10 @@ namespace BrilaRa.Functions.FredosarCodeGen.Deployment
         {
             // Overwrites any existing buildJar.bat; the file only runs a Maven clean install in
             // the destination folder.
-            var csvWriter = new StreamWriter(@destinationPath + "\\buildJar.bat");
-            csvWriter.WriteLine("@echo off");
-            csvWriter.WriteLine("call mvn clean install");
-            csvWriter.Close();
+            var batWriter = new StreamWriter(@destinationPath + "\\buildJar.bat");
+            batWriter.WriteLine("@echo off");
+            batWriter.WriteLine("call mvn clean install");
+            batWriter.Close();
         }
     }
 }

@@ -134,18 +134,18 @@ namespace BrilaRa.Functions.FredosarCodeGen.Deployment
         /// </summary>
         private void generateCommitBat()
         {
-            var csvWriter = new StreamWriter(@destinationPath + "\\commit.bat");
-            csvWriter.WriteLine("git status");
+            var fileWriter = new StreamWriter(@destinationPath + "\\commit.bat");
+            fileWriter.WriteLine("git status");
             // This pause is commented out in the batch file, so the commit and push run without
             // waiting for input.
-            csvWriter.WriteLine("::set /p DUMMY=Hit ENTER to commit and push your code to the GIT Repository");
-            csvWriter.WriteLine("git add .");
-            csvWriter.WriteLine("git commit -m \"model diven code generation automated push\"");
-            csvWriter.WriteLine("git push");
+            fileWriter.WriteLine("::set /p DUMMY=Hit ENTER to commit and push your code to the GIT Repository");
+            fileWriter.WriteLine("git add .");
+            fileWriter.WriteLine("git commit -m \"model diven code generation automated push\"");
+            fileWriter.WriteLine("git push");
             // After pushing, the project version is bumped to the next incremental number, e.g.
             // 1.2.3 becomes 1.2.4; the bump is left uncommitted until the next run's git add.
-            csvWriter.WriteLine("call mvn build-helper:parse-version versions:set -DnewVersion=${parsedVersion.majorVersion}.${parsedVersion.minorVersion}.${parsedVersion.nextIncrementalVersion} versions:commit");
-            csvWriter.Close();
+            fileWriter.WriteLine("call mvn build-helper:parse-version versions:set -DnewVersion=${parsedVersion.majorVersion}.${parsedVersion.minorVersion}.${parsedVersion.nextIncrementalVersion} versions:commit");
+            fileWriter.Close();
         }
 
         /// <summary>
@@ -155,14 +155,14 @@ namespace BrilaRa.Functions.FredosarCodeGen.Deployment
         private void generateGitIgnore()
         {
             // Build output and IDE files are excluded so only sources and the pom are committed.
-            var csvWriter = new StreamWriter(@destinationPath + "\\.gitignore");
-            csvWriter.WriteLine("/generated/");
-            csvWriter.WriteLine("/target/");
-            csvWriter.WriteLine("/bin/");
-            csvWriter.WriteLine(".settings/");
-            csvWriter.WriteLine(".classpath");
-            csvWriter.WriteLine("META-INF");
-            csvWriter.Close();
+            var fileWriter = new StreamWriter(@destinationPath + "\\.gitignore");
+            fileWriter.WriteLine("/generated/");
+            fileWriter.WriteLine("/target/");
+            fileWriter.WriteLine("/bin/");
+            fileWriter.WriteLine(".settings/");
+            fileWriter.WriteLine(".classpath");
+            fileWriter.WriteLine("META-INF");
+            fileWriter.Close();
         }
 
         /// <summary>

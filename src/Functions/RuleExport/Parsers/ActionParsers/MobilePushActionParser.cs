@@ -16,9 +16,6 @@ namespace BrilaRa.Functions.RuleExport.Parsers.ActionParsers
 
         public override string parse(Connector connector)
         {
-            // Unused here; the stereotype was already checked in the factory.
-            var action = element.Stereotype.ToLower();
-
             // Get Title
             var title = ParseHelper.getTaggedValue(element.TaggedValues, TAG_TITLE);
             // Title, body and type are all required; a missing or empty tag stops the export.

@@ -35,18 +35,18 @@ namespace BrilaRa.Functions.RuleExport.Parsers.DecisionParsers
 
             // Get Consume Tag
             string consume = "false";
-            string temp = ParseHelper.getConnectorTagValue(connector.TaggedValues, "consume");
-            if (!string.IsNullOrEmpty(temp))
+            string consumeValue = ParseHelper.getConnectorTagValue(connector.TaggedValues, "consume");
+            if (!string.IsNullOrEmpty(consumeValue))
             {
                 // Only the whole value "true" or "false" passes and is written into the Java code.
                 Regex regex = new Regex(@"^(true|false)$");
-                if (!regex.IsMatch(temp))
+                if (!regex.IsMatch(consumeValue))
                 {
-                    throw new NodeParserException("Error Parsing CONSUME-Tag value '" + temp + "' used on ButtonDecision named '" +
+                    throw new NodeParserException("Error Parsing CONSUME-Tag value '" + consumeValue + "' used on ButtonDecision named '" +
                                               element.Name + "'.");
                 }
 
-                consume = temp;
+                consume = consumeValue;
             }
 
             // For guard "pressed", name "Door" and no tag this yields:
