@@ -13,7 +13,7 @@ namespace BrilaRa.Helpers
         {
             // Messages below the application level are dropped. With the default Info, Debug calls
             // write nothing.
-            if ((int)logLevel < (int)ApplicationLogLevel)
+            if (logLevel < ApplicationLogLevel)
             {
                 return;
             }

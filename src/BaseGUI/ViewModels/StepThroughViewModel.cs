@@ -380,14 +380,14 @@ namespace BrilaRa.BaseGUI.ViewModels
                     // BatchAppend is set before the early returns below, so the finally block
                     // resets it on every path.
                     App.Repository.BatchAppend = true;
-                    var layerInt = obj as string;
-                    if (string.IsNullOrEmpty(layerInt))
+                    var layerParameter = obj as string;
+                    if (string.IsNullOrEmpty(layerParameter))
                         return;
 
                     int convertedValue;
                     // The parameter is the numeric value of TELTETIXMatrixTypes as a string; for
                     // example "2" selects BusinessLayer and "0" selects None.
-                    if (!int.TryParse(layerInt, out convertedValue))
+                    if (!int.TryParse(layerParameter, out convertedValue))
                         return;
 
                     var diag = App.Repository.GetCurrentDiagram();

@@ -97,17 +97,17 @@ namespace BrilaRa.Functions.GeneralizeTELTETIXElement
 
         public bool SaveSettings()
         {
-            Dictionary<string, string> d = ToDict();
-            List<string> m = new List<string>();
+            Dictionary<string, string> settings = ToDict();
+            List<string> entries = new List<string>();
 
-            foreach (string key in d.Keys)
+            foreach (string key in settings.Keys)
             {
-                m.Add(key + ValueSeparator + d[key]);
+                entries.Add(key + ValueSeparator + settings[key]);
             }
 
             // The whole set is written under the one key "GeneralizeTELTETIXElement" and replaces any
             // previous value.
-            Toolbox.SetAddInSetting(Masterkey, m.ToArray(), PairSeparator.ToString());
+            Toolbox.SetAddInSetting(Masterkey, entries.ToArray(), PairSeparator.ToString());
             return true;
         }
 

@@ -122,8 +122,7 @@ namespace BrilaRa.Functions.Transformation
 
                         if (!BaseItem.Name.Equals(name))
                             BaseItem.Name = name;
-                        var et = BaseItem.ElementType;
-                        if (!et.Equals(ModelElementLogic.GetElementTypeFromStereotype(type)))
+                        if (!BaseItem.ElementType.Equals(ModelElementLogic.GetElementTypeFromStereotype(type)))
                             BaseItem.ElementType = ModelElementLogic.GetElementTypeFromStereotype(type);
                         parentSet = true;
                     }
